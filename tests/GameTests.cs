@@ -87,7 +87,10 @@ namespace WindowsGame1
             foreach (var step in steps)
             {
                 int X = Get<int>(game, "X"), Y = Get<int>(game, "Y"), Offset_Y = Get<int>(game, "Offset_Y");
-                Hold(step.key);
+                if (step.key == Keys.None)
+                    Hold();
+                else
+                    Hold(step.key);
                 game.RunOneFrame();
                 Assert.Equal((X + step.dx, Y + step.dy, Offset_Y + step.scroll), (Get<int>(game, "X"), Get<int>(game, "Y"), Get<int>(game, "Offset_Y")));
             }
@@ -154,13 +157,15 @@ namespace WindowsGame1
             List<Keys> before = Held();
             new Thread(() =>
             {
-                // Main's game has made its platform, and with it a new key list
+                // Main's game has made its platform, and with it a new key list, then runs ten frames
                 while (Held() == before)
                     Thread.Sleep(10);
-                Game game = (Game)typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                Game1 game = (Game1)typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                while (Get<int>(game, "y") < 10)
+                    Thread.Sleep(10);
                 game.Disposed += (sender, e) => disposed = true;
                 Hold(Keys.Escape);
-            }).Start();
+            }) { IsBackground = true }.Start();
             typeof(Game1).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
             Assert.True(disposed);
         }
